@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class force : MonoBehaviour {
+	public float speed;
+
+	void FixedUpdate () {
+		
+		float moveHorizontal = Input.GetAxis ("Horizontal");
+		float moveVertical = Input.GetAxis ("Vertical");
+		
+		Vector3 movement = new Vector3 (moveHorizontal, 0.0f, moveVertical);
+		
+		// Pushes the body in world space from the Horizontal and Vertical axes.
+		GetComponent<Rigidbody> ().AddForce(movement * speed * Time.deltaTime);
+	}
+}
