@@ -26,7 +26,6 @@ namespace UnityEngine {
 		}
 
 		public Quaternion rotation {
-			get { return Quaternion.Euler(angles.x, angles.y, angles.z); }
 			set { localEulerAngles = value.eulerAngles; }
 		}
 
