@@ -94,6 +94,7 @@ public class kontrollscript : MonoBehaviour {
 		GameObject.Find("Image").GetComponent<UnityEngine.UI.Image>().sprite = bild[spaknummer + 1];
 		
 		xpos_max= 0f;
+		bool found = false;
 
         for (int i = 20; i >= 1; i--)  {
             string s = "joyaxis0" + i;
@@ -109,6 +110,7 @@ public class kontrollscript : MonoBehaviour {
 			// An axis must have moved more than 0.2 in total to qualify. The ties go to the
 			// lower-numbered axis because the loop counts down with >=.
 			if ((xpos>= xpos_max) && (dx[i]> 0.2) ) {
+				found = true;
 				xpos_max = xpos;
 				objekt_xpos_max = xpos;
 				objekt_max_axisnummer = i;
@@ -126,6 +128,8 @@ public class kontrollscript : MonoBehaviour {
 
         }
 
+		// When no axis qualified, nothing is saved and the picture goes back to the same stick.
+		if (!found) { GameObject.Find("Image").GetComponent<UnityEngine.UI.Image>().sprite = bild[spaknummer]; return; }
 
         PlayerPrefs.SetInt (joystick_spak_namn[spaknummer], objekt_max_axisnummer);
 		PlayerPrefs.SetInt (joystick_spak_namn[spaknummer] + "_invertera", objekt_xpos_invertera);

@@ -112,6 +112,7 @@ public class kontrollscript_buttons : MonoBehaviour {
 		if(buttonID == "ok")
 		{
 			xpos_max = 0;
+			bool found = false;
 			
 			for (int i=20; i>=1; i--)
 			{
@@ -128,6 +129,7 @@ public class kontrollscript_buttons : MonoBehaviour {
 				
 				if(xpos >= xpos_max && dx[i] > 0.2)
 				{
+					found = true;
 					xpos_max = xpos;
 					objekt_xpos_max = xpos;
 					objekt_max_axisnummer = i;
@@ -142,6 +144,13 @@ public class kontrollscript_buttons : MonoBehaviour {
 					}
 				}
 				dx[i] = 0;
+			}
+			
+			// When no axis moved more than 0.2, nothing is saved and the picture goes back to the same stick.
+			if(!found)
+			{
+				GameObject.Find ("Image").GetComponent<UnityEngine.UI.Image>().sprite = bild[spaknummer];
+				return;
 			}
 		}
 

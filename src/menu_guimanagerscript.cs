@@ -186,6 +186,7 @@ public class menu_guimanagerscript : MonoBehaviour {
 
 	public void setvolume(){
 		PlayerPrefs.SetInt("soundvolume",(int)GameObject.Find("Slidervolume").GetComponent<UnityEngine.UI.Slider>().value);
+		AudioListener.volume = PlayerPrefs.GetInt("soundvolume",100)/100f;
 	}
 
 	void Update () {

@@ -43,6 +43,9 @@ public class calibration_tests : enginetest {
 		Input.SetAxis("joyaxis05", 0.9f);    // held out from the start, so it never moves
 		scenes.Open("1");
 		Steps(19);
+		Setup().ClickButton("ok");    // before any axis has moved: nothing is saved, the same stick is asked for
+		Assert.Equal(-1, PlayerPrefs.GetInt("lefthoriz", -1));
+		Assert.Equal("bild 0", Sprite("Image"));
 		Move("joyaxis02", 0.3f);
 		Setup().ClickButton("ok");
 		Assert.Equal(2, PlayerPrefs.GetInt("lefthoriz", 0));
@@ -65,6 +68,8 @@ public class calibration_tests : enginetest {
 		scenes.Open("kontrollscript");
 		Steps(22);
 		kontrollscript calibration = GameObject.Find("kontrollscript").GetComponent<kontrollscript>();
+		calibration.ClickButton();    // before any axis has moved
+		Assert.Equal(-1, PlayerPrefs.GetInt("lefthoriz", -1));
 		string[] sticks = { "lefthoriz", "leftvert", "righthoriz", "rightvert" };
 		for (int i = 0; i < 4; i++) {
 			Move("joyaxis0" + (11 + i), -0.7f);
