@@ -49,7 +49,7 @@ public class addforce : MonoBehaviour {
     int lasttime;
     GameObject timerobject;
     float racingtimer;
-    Vector3 gamm_position;
+    Vector3 start_position;
 
     GameObject[] gate= new GameObject[30];
     GameObject[] gatelight = new GameObject[30];
@@ -351,7 +351,7 @@ public class addforce : MonoBehaviour {
 
         // kolla falskstart 
 
-        if (racingcounter == 1 ) { gamm_position = GetComponent<Rigidbody>().transform.position; }
+        if (racingcounter == 1 ) { start_position = GetComponent<Rigidbody>().transform.position; }
 
         Vector3 p = GetComponent<Rigidbody>().transform.position;
 
@@ -359,7 +359,7 @@ public class addforce : MonoBehaviour {
         
             // Drifting more than 0.8 units before GO aborts the race. Setting race to 0 stops race
             // from being called again.
-            if( (gamm_position- p).magnitude > 0.8)
+            if( (start_position- p).magnitude > 0.8)
             {
                 timerobject.GetComponent<UnityEngine.UI.Text>().text = "False start";
 
@@ -394,11 +394,11 @@ public class addforce : MonoBehaviour {
         numgates = numgates - 2;
 
         // Each gate's first child is taken as its light, so every gate needs at least one child.
-        for (int i3 = 1; i3 <= numgates; i3++)  {
+        for (int i = 1; i <= numgates; i++)  {
 
-            gatelight[i3] = gate[i3].transform.GetChild(0).gameObject;
+            gatelight[i] = gate[i].transform.GetChild(0).gameObject;
 
-            gatelight[i3].SetActive(false);
+            gatelight[i].SetActive(false);
         }
 
     }
@@ -452,9 +452,9 @@ public class addforce : MonoBehaviour {
 
         // The rates setting gives a multiplier of (rates+1)/2: 1 gives 1.0, 2 gives 1.5. A rates
         // value of 0 would give 0.5, which is replaced by 0.25.
-        float strf = (rates + 1) / 2.0f;
-        if(strf==0.5) { strf = 0.25f; }   // snäppa ut den låga uppåt något
-        Debug.Log(strf);
+        float rates_multiplier = (rates + 1) / 2.0f;
+        if(rates_multiplier==0.5) { rates_multiplier = 0.25f; }   // snäppa ut den låga uppåt något
+        Debug.Log(rates_multiplier);
 
         if ( keyb_input == 0)  {
             // Throttle is held at 0 for the first 10 steps, so a stick resting away from centre
@@ -541,7 +541,7 @@ public class addforce : MonoBehaviour {
             yaw = Input.GetAxis("LeftHorizontal");
             }
 
-        GetComponent<Rigidbody>().AddRelativeTorque(Vector3.up * yaw * yawrate * strf * dt);
+        GetComponent<Rigidbody>().AddRelativeTorque(Vector3.up * yaw * yawrate * rates_multiplier * dt);
 
         
 		if (keyb_input == 0) { 
@@ -596,21 +596,21 @@ public class addforce : MonoBehaviour {
         }
 
 
-        float tp = 0.22f;
-        float ta = 0.22f;
+        float pitch_gain = 0.22f;
+        float aileron_gain = 0.22f;
 
         // Without the stabilizer the pitch and roll gain is fixed at 0.22. With it, gain is 0.4
         // times the stick deflection, so torque grows with the square of deflection: a half stick
         // gives a quarter of the torque of full stick.
         if(stabilizer != 0) {
-            tp = pitch * 0.4f;
-            ta = aileron * 0.4f;
-            if(tp < 0) { tp = -tp; }
-            if(ta < 0) { ta = -ta; }
+            pitch_gain = pitch * 0.4f;
+            aileron_gain = aileron * 0.4f;
+            if(pitch_gain < 0) { pitch_gain = -pitch_gain; }
+            if(aileron_gain < 0) { aileron_gain = -aileron_gain; }
         }
 
-        GetComponent<Rigidbody>().AddRelativeTorque(Vector3.right * pitch * tp * cyclicrate * strf * dt);
-        GetComponent<Rigidbody>().AddRelativeTorque(Vector3.forward * aileron * ta * cyclicrate * strf * dt);
+        GetComponent<Rigidbody>().AddRelativeTorque(Vector3.right * pitch * pitch_gain * cyclicrate * rates_multiplier * dt);
+        GetComponent<Rigidbody>().AddRelativeTorque(Vector3.forward * aileron * aileron_gain * cyclicrate * rates_multiplier * dt);
 
 		
         // SELFLEVEL //
@@ -622,29 +622,29 @@ public class addforce : MonoBehaviour {
                 if (transform.localEulerAngles.z < 358.0f) {
                     // Restoring torque grows with tilt: 20 degrees of tilt gives (20+2)/30, about
                     // 0.73, times selflevelling.
-                    float x60 = (360.0f - transform.localEulerAngles.z + 2.0f) / 30.0f;
-                    GetComponent<Rigidbody>().AddRelativeTorque(0,0,selflevelling * x60 * dt);
+                    float tilt_factor = (360.0f - transform.localEulerAngles.z + 2.0f) / 30.0f;
+                    GetComponent<Rigidbody>().AddRelativeTorque(0,0,selflevelling * tilt_factor * dt);
                 }
             }
             
             if( transform.localEulerAngles.z > 2.0f) {
                 if(transform.localEulerAngles.z < 180.0f) {
-                    float x60 = (transform.localEulerAngles.z+2.0f)/30.0f;
-                    GetComponent<Rigidbody>().AddRelativeTorque(0,0,-selflevelling * x60 * dt);
+                    float tilt_factor = (transform.localEulerAngles.z+2.0f)/30.0f;
+                    GetComponent<Rigidbody>().AddRelativeTorque(0,0,-selflevelling * tilt_factor * dt);
                 }
             }
 
             if (transform.localEulerAngles.x > 180.0f) {
                 if (transform.localEulerAngles.x < 358.0f)  {
-                    float x60 = (360.0f - transform.localEulerAngles.x + 2.0f) / 30.0f;
-                    GetComponent<Rigidbody>().AddRelativeTorque(selflevelling * x60 * dt,0,0);
+                    float tilt_factor = (360.0f - transform.localEulerAngles.x + 2.0f) / 30.0f;
+                    GetComponent<Rigidbody>().AddRelativeTorque(selflevelling * tilt_factor * dt,0,0);
                 }
             }
 
             if (transform.localEulerAngles.x > 2.0f)   {
                 if (transform.localEulerAngles.x < 180.0f)  {
-                    float x60 = (transform.localEulerAngles.x+2.0f)/30.0f;
-                    GetComponent<Rigidbody>().AddRelativeTorque(-selflevelling * x60 * dt,0,0);
+                    float tilt_factor = (transform.localEulerAngles.x+2.0f)/30.0f;
+                    GetComponent<Rigidbody>().AddRelativeTorque(-selflevelling * tilt_factor * dt,0,0);
                 }
             }
         }
@@ -656,38 +656,38 @@ public class addforce : MonoBehaviour {
         // SELFLEVEL SLUT
 
         
-        float max_pitch= 0f;
+        float throttle_volume= 0f;
         // Engine volume only starts to rise once throttle is above 0.1.
-        if( throttle> 0.1f) { max_pitch = throttle-0.1f; }
+        if( throttle> 0.1f) { throttle_volume = throttle-0.1f; }
         
-        float add_sound_main= 0f;
-        float add_vol_main= 0f;
+        float add_pitch_0= 0f;
+        float add_pitch_1= 0f;
 
         // Yaw raises the pitch of one engine voice. Left yaw raises voice 0 and right yaw raises
         // voice 1.
         if(yaw>0)  {
-            add_sound_main = yaw*0.2f;
+            add_pitch_0 = yaw*0.2f;
         }
         else
         {
-            add_vol_main = -yaw*0.2f;
+            add_pitch_1 = -yaw*0.2f;
         }
 
         float temp = pitch * 0.4f;
         if ( temp < 0) { temp = -temp; }
-        float abs_aileron= temp;
+        float abs_deflection= temp;
         temp = temp * 0.5f + 0.5f;
         
-        GetComponents<AudioSource>() [0].volume = max_pitch * temp+ abs_aileron/2;
-        GetComponents<AudioSource>() [0].pitch = throttle * 0.6f * temp + 0.6f + add_sound_main;        // added/subtracted Pitch
+        GetComponents<AudioSource>() [0].volume = throttle_volume * temp+ abs_deflection/2;
+        GetComponents<AudioSource>() [0].pitch = throttle * 0.6f * temp + 0.6f + add_pitch_0;        // added/subtracted Pitch
 
         temp = aileron * 0.4f;
         if ( temp < 0) { temp = -temp; }
-        abs_aileron= temp;
+        abs_deflection= temp;
         temp = temp * 0.5f + 0.5f;
 
-        GetComponents<AudioSource>() [1].volume = max_pitch * temp+ abs_aileron/2;
-        GetComponents<AudioSource>() [1].pitch = throttle * 0.6f * temp + 0.6f + add_vol_main;        // added/subtracted Pitch
+        GetComponents<AudioSource>() [1].volume = throttle_volume * temp+ abs_deflection/2;
+        GetComponents<AudioSource>() [1].pitch = throttle * 0.6f * temp + 0.6f + add_pitch_1;        // added/subtracted Pitch
 
 	}
 	
