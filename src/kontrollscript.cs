@@ -134,11 +134,11 @@ public class kontrollscript : MonoBehaviour {
         PlayerPrefs.SetInt (joystick_spak_namn[spaknummer], objekt_max_axisnummer);
 		PlayerPrefs.SetInt (joystick_spak_namn[spaknummer] + "_invertera", objekt_xpos_invertera);
 		
-		int muliplicera;
-		muliplicera= (int)(objekt_xpos_max * 100);
+		int multiplicera;
+		multiplicera= (int)(objekt_xpos_max * 100);
 		// The multiplier is never set below 50, so later scaling at most doubles an axis reading.
-		if (muliplicera<=50) {muliplicera = 50;}
-		PlayerPrefs.SetInt (joystick_spak_namn[spaknummer] + "_multiplicera", muliplicera);
+		if (multiplicera<=50) {multiplicera = 50;}
+		PlayerPrefs.SetInt (joystick_spak_namn[spaknummer] + "_multiplicera", multiplicera);
 		
 		string s1 = "Text" + objekt_max_axisnummer;
 		GameObject.Find(s1).GetComponent<UnityEngine.UI.Text>().color = new Color32(44, 99, 44, 255);

@@ -51,19 +51,19 @@ public class kontrollscript_buttons : MonoBehaviour {
 		{
 			for (int i=20; i>=1; i--)
 			{
-				string axnummer = "joyaxis0"+i;
-				xpos = Input.GetAxis(axnummer);
+				string axisname = "joyaxis0"+i;
+				xpos = Input.GetAxis(axisname);
 				
-				float ny_x = oldxpos[i] - xpos;
+				float dxpos = oldxpos[i] - xpos;
 				
-				if(ny_x<0)
+				if(dxpos<0)
 				{
-					ny_x = -ny_x;
+					dxpos = -dxpos;
 				}
 				
-				if(ny_x > 0.01 && ny_x < 0.95)
+				if(dxpos > 0.01 && dxpos < 0.95)
 				{
-					dx[i] = dx[i] + ny_x;
+					dx[i] = dx[i] + dxpos;
 				}
 				
 				oldxpos[i] = xpos;
