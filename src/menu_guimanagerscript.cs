@@ -194,8 +194,8 @@ public class menu_guimanagerscript : MonoBehaviour {
 		counter ++;
 		if(counter == 100){
 			
-			int checkbit = PlayerPrefs.GetInt("resolutionx",6666);
-			if(checkbit == 6666){
+			int saved_resx = PlayerPrefs.GetInt("resolutionx",6666);
+			if(saved_resx == 6666){
 				PlayerPrefs.SetInt("resolutionx",Screen.width);
 				PlayerPrefs.SetInt("resolutiony",Screen.height);
 			}
